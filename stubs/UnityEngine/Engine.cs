@@ -39,12 +39,12 @@ namespace UnityEngine {
         public static void Frame(IEnumerable<KeyCode> held, IEnumerable<KeyCode> pressed) {
             Input.Set(held, pressed);
             Time.frameCount++;
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (!b.started && Live(b)) {
                     b.started = true;
                     Call(b, "Start", null);
                 }
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && Live(b))
                     Call(b, "Update", null);
             foreach (var r in routines.ToArray())
@@ -122,8 +122,9 @@ namespace UnityEngine {
                 scene.Remove(t.gameObject);
             go.transform.parent = null;
         }
-        static MonoBehaviour[] Behaviours() {
-            return scene.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()).ToArray();
+        // The components of this type on the scene's active objects, in the order the objects were made.
+        internal static T[] Active<T>() where T : Component {
+            return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
         }
         // In the scene, active, and not removed from its object.
         static bool Live(MonoBehaviour b) {

@@ -110,7 +110,7 @@ namespace UnityEngine {
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) {
             Vector3 d = direction * (1 / (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z));
             float hit = 0;
-            return Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !c.bounds.Contains(origin)
+            return Engine.Active<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !c.bounds.Contains(origin)
                 && c.bounds.IntersectRay(origin, d, out hit) && hit <= distance)
                 .Select(c => new RaycastHit { collider = c }).ToArray();
         }
@@ -121,9 +121,9 @@ namespace UnityEngine {
         /// Moves the rigidbodies, then messages each overlapping pair of colliders of which one has a rigidbody.
         /// </summary>
         internal static void Step() {
-            foreach (Rigidbody body in Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+            foreach (Rigidbody body in Engine.Active<Rigidbody>())
                 body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
-            Collider[] all = Colliders().Where(c => !c.gameObject.dying).ToArray();
+            Collider[] all = Engine.Active<Collider>().Where(c => !c.gameObject.dying).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++) {
@@ -148,9 +148,6 @@ namespace UnityEngine {
         static void Send(Collider to, string message, object arg) {
             if (!to.gameObject.dying)
                 Engine.Send(to.gameObject, message, arg);
-        }
-        static IEnumerable<Collider> Colliders() {
-            return Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToArray();
         }
     }
 }
