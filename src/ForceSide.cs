@@ -17,10 +17,10 @@ public class ForceSide : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// Fires every physics step while something stays inside, and it assumes that body has a
-    /// MeController. Clearing canSide first keeps E from switching back to top view.
+    /// Fires once when something enters, and it assumes that body has a MeController. Clearing
+    /// canSide first keeps E from switching back to top view.
     /// </summary>
-    void OnTriggerStay(Collider c) {
+    void OnTriggerEnter(Collider c) {
         c.GetComponent<MeController>().canSide=false;
         c.GetComponent<MeController>().ForceSideView();
     }

@@ -175,7 +175,7 @@ public class MeController : MonoBehaviour {
         RaycastHit[] leftRayHit = Physics.RaycastAll(new Vector3(transform.position.x - transform.localScale.x / 2 - 0.1f, transform.position.y, transform.position.z), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         RaycastHit[] upRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y, transform.position.z + transform.localScale.z / 2 - 0.1f), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         RaycastHit[] downRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y, transform.position.z - transform.localScale.z / 2 + 0.1f), transform.up, 500, 1 << 8);
-        RaycastHit[] defRayHit = Physics.RaycastAll(new Vector3(transform.position.x + transform.localScale.x / 2, transform.position.y, transform.position.z - 10), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
+        RaycastHit[] defRayHit = Physics.RaycastAll(new Vector3(transform.position.x + transform.localScale.x / 2, transform.position.y, transform.position.z), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         if (rightRayHit.Length > 0 || leftRayHit.Length > 0 || upRayHit.Length > 0 || downRayHit.Length > 0 || defRayHit.Length > 0) {
             // Lifts the particle emitter to y = 10 so the death burst shows from the overhead
             // camera.
@@ -237,8 +237,8 @@ public class MeController : MonoBehaviour {
     /// Forces him into 2D side view (some older levels levels make things more difficult in 2D top view
     /// </summary>
     public void ForceSideView() {
-        // Sets SIDE outright rather than toggling, so repeated calls from ForceSide stay in side
-        // view. The collision check repeats each call.
+        // Sets SIDE outright rather than toggling, so ForceSide leaves him in side view whichever
+        // view he was in.
         change.Play();
         camTop.enabled = false;
         camSide.enabled = true;

@@ -13,7 +13,8 @@ public class MovingPlatform : MonoBehaviour {
     public float time=6;
     // Use this for initialization
     void Start() {
-        
+        //the movement
+        iTween.MoveTo(gameObject, iTween.Hash("x", endP.x, "y", endP.y, "z", endP.z, "time", time, "easeType", "easeInOutQuad", "loopType", "pingPong"));
 	}
 	
 	// Update is called once per frame
@@ -23,8 +24,6 @@ public class MovingPlatform : MonoBehaviour {
             renderer.material.color = Color.green;
         else
             renderer.material.color = Color.yellow;
-        //the movement
-        iTween.MoveTo(gameObject, iTween.Hash("x", endP.x, "y", endP.y, "z", endP.z, "time", time, "easeType", "easeInOutQuad", "loopType", "pingPong"));
 	}
 
     /// <summary>

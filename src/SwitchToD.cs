@@ -8,20 +8,21 @@ public class SwitchToD : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	    
+        // One looping tween bobs the object toward y = 3 over 2 s, to and fro.
+        iTween.MoveTo(gameObject, iTween.Hash("x", transform.position.x, "y", 3f, "z", transform.position.z, "time",2, "easeType", "easeInOutQuad", "loopType", "pingPong"));
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        // A new tween is requested every frame, bobbing the object toward y = 3 over 2 s, to and
-        // fro.
-        iTween.MoveTo(gameObject, iTween.Hash("x", transform.position.x, "y", 3f, "z", transform.position.z, "time",2, "easeType", "easeInOutQuad", "loopType", "pingPong"));
+	
 	}
     /// <summary>
-    /// These steps run once only, since the object is destroyed at the end of the call. The Wall
-    /// child is enabled and detached first so it outlives this object.
+    /// These steps run once only, when the player enters, and the object is destroyed at the end of
+    /// the call. The Wall child is enabled and detached first so it outlives this object.
     /// </summary>
-    void OnTriggerStay() {
+    void OnTriggerEnter(Collider c) {
+        if (c.tag != "Player")
+            return;
         GameObject.FindGameObjectWithTag("Player").GetComponent<MeController>().canSide = true;
         // Assumes an object tagged SoundManager that carries a TemaFade component.
         GameObject.FindGameObjectWithTag("SoundManager").GetComponent<TemaFade>().SwitchSoundClip();

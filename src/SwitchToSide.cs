@@ -14,7 +14,9 @@ public class SwitchToSide : MonoBehaviour {
 	void Update () {
 	
 	}
-    void OnTriggerStay() {
+    void OnTriggerEnter(Collider c) {
+        if (c.tag != "Player")
+            return;
         // Destroy takes effect at the end of the frame, so the following line still runs.
         Destroy(gameObject);
         // This is a toggle, so it may switch the player into top view as well as side view.

@@ -107,7 +107,12 @@ public class JobTests {
         Assert.Equal(0, ground.center.y);
         Assert.Equal(new Vector3(1, 1, 1), Level.Find("Checkpoint").GetComponent<BoxCollider>().size);
         Near(red, Player.renderer.material.color);
+        // A Death box ten behind him along z is no overlap in top view.
+        GameObject behind = new GameObject("Behind") { layer = LayerMask.NameToLayer("Death") };
+        behind.AddComponent<BoxCollider>();
+        behind.transform.position = Player.transform.position + new Vector3(0.5f, 3, -10);
         Play("e");
+        Assert.NotNull(Player);
         Assert.True(Controls.camTop.enabled);
         Assert.Equal(new Vector3(1, 100, 1), ground.size);
         Assert.Equal(-49.5f, ground.center.y);
