@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class MeController : MonoBehaviour {
     /// <summary>
-    /// Only TOP and SIDE are ever assigned in the code shown.
+    /// Only TOP and SIDE are ever assigned.
     /// </summary>
     enum Dimension { TOP, SIDE,PERP}
     Dimension dimension;
@@ -153,9 +153,7 @@ public class MeController : MonoBehaviour {
         RaycastHit[] rightRayHit = Physics.RaycastAll(new Vector3(transform.position.x - transform.localScale.x / 2 + 0.1f, transform.position.y, transform.position.z - 10), transform.forward, 500,1<<LayerMask.NameToLayer("Death"));
         RaycastHit[] leftRayHit = Physics.RaycastAll(new Vector3(transform.position.x - transform.localScale.x / 2 - 0.1f, transform.position.y, transform.position.z - 10), transform.forward, 500,1<<LayerMask.NameToLayer("Death"));
         RaycastHit[] upRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + 0.9f, transform.position.z - 10), transform.forward, 500, 1 << LayerMask.NameToLayer("Death"));
-        // Unlike the other rays, this one is masked to layer 8 rather than looked up by the
-        // "Death" name.
-        RaycastHit[] downRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y - 0.9f, transform.position.z - 10), transform.forward, 500, 1 << 8);
+        RaycastHit[] downRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y - 0.9f, transform.position.z - 10), transform.forward, 500, 1 << LayerMask.NameToLayer("Death"));
         RaycastHit[] defRayHit = Physics.RaycastAll(new Vector3(transform.position.x + transform.localScale.x / 2, transform.position.y, transform.position.z - 10), transform.forward, 500, 1 << LayerMask.NameToLayer("Death"));
         if (rightRayHit.Length > 0 || leftRayHit.Length > 0 || upRayHit.Length > 0 || downRayHit.Length > 0 || defRayHit.Length > 0) {
             print("side");
@@ -174,7 +172,7 @@ public class MeController : MonoBehaviour {
         RaycastHit[] rightRayHit = Physics.RaycastAll(new Vector3(transform.position.x - transform.localScale.x / 2 + 0.1f, transform.position.y, transform.position.z), transform.up, 500,1<<LayerMask.NameToLayer("Death"));
         RaycastHit[] leftRayHit = Physics.RaycastAll(new Vector3(transform.position.x - transform.localScale.x / 2 - 0.1f, transform.position.y, transform.position.z), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         RaycastHit[] upRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y, transform.position.z + transform.localScale.z / 2 - 0.1f), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
-        RaycastHit[] downRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y, transform.position.z - transform.localScale.z / 2 + 0.1f), transform.up, 500, 1 << 8);
+        RaycastHit[] downRayHit = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y, transform.position.z - transform.localScale.z / 2 + 0.1f), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         RaycastHit[] defRayHit = Physics.RaycastAll(new Vector3(transform.position.x + transform.localScale.x / 2, transform.position.y, transform.position.z), transform.up, 500, 1 << LayerMask.NameToLayer("Death"));
         if (rightRayHit.Length > 0 || leftRayHit.Length > 0 || upRayHit.Length > 0 || downRayHit.Length > 0 || defRayHit.Length > 0) {
             // Lifts the particle emitter to y = 10 so the death burst shows from the overhead
