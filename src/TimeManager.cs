@@ -58,6 +58,6 @@ public class TimeManager : MonoBehaviour {
     IEnumerator SpawnDelay() {
         // Matches ParticleDestroy's 3 s lifetime for the death burst.
         yield return new WaitForSeconds(3);
-        GameObject go = (GameObject)Instantiate(me, spawnPoint, Quaternion.identity);
+        Instantiate(me, spawnPoint, Quaternion.identity);
     }
 }
