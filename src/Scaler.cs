@@ -19,9 +19,9 @@ public class Scaler : MonoBehaviour {
 	void Update () {
 	
 	}
-    // val = true: dims are changed to the "off-side", else they are back to normal (scaled back to (x=100,y=1,z=1)so they are invincible in other dimensions
-    public void SwitchColliders(bool val) {
-        // Side (val true): 100 deep in z, 1 high, centred at 0. Top: 1 deep, 100 high, centred at
+    // side = true: dims are changed to the "off-side", else they are back to normal (scaled back to (x=100,y=1,z=1)so they are invincible in other dimensions
+    public void SwitchColliders(bool side) {
+        // Side (true): 100 deep in z, 1 high, centred at 0. Top: 1 deep, 100 high, centred at
         // y −49.5, so the box spans roughly 0.5 down to −99.5 when the original centre and scale
         // are 1.
         foreach (BoxCollider bc in colliders)
@@ -33,9 +33,9 @@ public class Scaler : MonoBehaviour {
                 Vector3 v = bc.size;
                 Vector3 c = bc.center;
                 // z and y always take opposite sizes, so only one axis is stretched at a time.
-                v.z = val ? 100 : 1;
-                v.y = !val ? 100 : 1;
-                c.y = !val ? -49.5f : 0;
+                v.z = side ? 100 : 1;
+                v.y = !side ? 100 : 1;
+                c.y = !side ? -49.5f : 0;
                 //set vectors
                 bc.size = v;
                 bc.center = c;
